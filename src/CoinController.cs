@@ -18,12 +18,10 @@ public class CoinController : MonoBehaviour {
             audio.time = 0.1f;
             audio.Play();
             GetComponent<ParticleSystem>().Play();
-            MeshRenderer mr = GetComponent<MeshRenderer>();
-            BoxCollider2D bc = GetComponent<BoxCollider2D>();
             // Removing renderer and collider hides the coin and stops a second pickup while audio
             // and particles run.
-            Destroy(mr);
-            Destroy(bc);
+            Destroy(GetComponent<MeshRenderer>());
+            Destroy(GetComponent<BoxCollider2D>());
             isCollected = true;
         }
     }

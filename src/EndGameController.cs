@@ -23,10 +23,8 @@ public class EndGameController : MonoBehaviour
         float time = CountdownController.self.getTime();
         descriptionField.GetComponent<Text>().text = "You needed " + time.ToString("F2") 
         + " seconds";
-        Text st = scoreName.GetComponent<Text>();
         // Prefills the name field with the name entered last run.
-        string last_name = PlayerPrefs.GetString("last_name", "");
-        st.text = last_name;
+        scoreName.GetComponent<Text>().text = PlayerPrefs.GetString("last_name", "");
         finishScreen.SetActive(true);
     }
 
