@@ -17,7 +17,7 @@ public class PlayerController : MonoBehaviour
 
     private bool IsGrounded(){
         // Ground check casts 0.7 units down, hitting only the Jumpable layer.
-        return Physics2D.Raycast(transform.position, new Vector2(0, -1), 0.7f, layerMask);
+        return Physics2D.Raycast(transform.position, Vector2.down, 0.7f, layerMask);
     }
 
     void Update(){

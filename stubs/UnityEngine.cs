@@ -10,6 +10,7 @@ namespace UnityEngine
     public struct Vector2(float x, float y) {
         public float x = x, y = y;
         public static Vector2 up => new(0, 1);
+        public static Vector2 down => new(0, -1);
         public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y);
         public static Vector2 operator *(Vector2 a, float f) => new(a.x * f, a.y * f);
         public static implicit operator Vector2(Vector3 v) => new(v.x, v.y);
